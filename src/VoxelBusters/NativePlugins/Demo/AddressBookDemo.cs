@@ -1,0 +1,28 @@
+using UnityEngine;
+using VoxelBusters.Utility;
+
+namespace VoxelBusters.NativePlugins.Demo
+{
+    /// <summary>
+    /// Address book demo built on NPDisabledFeatureDemo. It holds only contact data and layout
+    /// fields.
+    /// </summary>
+    public class AddressBookDemo : NPDisabledFeatureDemo
+    {
+        #region Fields
+
+        private float                       m_eachColumnWidth;
+
+        private float                       m_eachRowHeight                        = 150f;
+
+        private int                         m_maxContactsToRender                  = 50;
+
+        private AddressBookContact[]        m_contactsInfo;
+
+        private Texture[]                   m_contactPictures;
+
+        private GUIScrollView               m_contactsScrollView;
+
+        #endregion
+    }
+}
