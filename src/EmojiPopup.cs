@@ -165,9 +165,9 @@ public class EmojiPopup : MonoBehaviour
             dsIndex = 4;
         }
 
-        // Columns 0..8 follow LOCAL_PLAYER, LEFT_LIFT, RIGHT_LIFT, SET1..SET6. An unmatched set id
+        // Columns 0..8 follow PLAYER, LEFT_LIFT, RIGHT_LIFT, SET1..SET6. An unmatched set id
         // stores nothing, but the popup still closes.
-        if (CurrentState.currentSetId == SetId.LOCAL_PLAYER)
+        if (CurrentState.currentSetId == SetId.PLAYER)
         {
             gameViewScript.player.emojiImage.sprite = tomatoEmojiImage.sprite;
             DataService.DS.factoryEmoji[dsIndex, 0] = tomatoEmojiImage.sprite;
