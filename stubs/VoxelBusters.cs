@@ -132,7 +132,7 @@ namespace VoxelBusters.Utility
         public static IEnumerator TakeScreenshot(Action<Texture2D> onCompletion)
         {
             yield return new WaitForEndOfFrame();
-            onCompletion(new Texture2D(Screen.width, Screen.height));
+            onCompletion(new Texture2D(Screen.width, Screen.height) { name = "Screenshot" });
         }
     }
 
