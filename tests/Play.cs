@@ -43,6 +43,11 @@ public static class Play
         return (found as GameObject ?? ((Component)found).gameObject).activeInHierarchy;
     }
 
+    public static string LastSound()
+    {
+        return DataService.DS.soundAudioSource.oneShots.Last().name;
+    }
+
     /// <summary>
     /// The texts of the messages rising over the screen now.
     /// </summary>
