@@ -127,22 +127,26 @@ namespace DG.Tweening
 
         public static Tween DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            float from = target.position.x;
-            return new Tween(duration, p =>
-            {
-                Vector3 position = target.position;
-                position.x = from + (endValue - from) * p;
-                target.position = position;
-            });
+            return MoveAxis(target, 0, endValue, duration);
         }
 
         public static Tween DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            float from = target.position.y;
+            return MoveAxis(target, 1, endValue, duration);
+        }
+
+        /// <summary>
+        /// Moves one axis, 0 for x or 1 for y, and leaves the others as they are.
+        /// </summary>
+        private static Tween MoveAxis(Transform target, int axis, float endValue, float duration)
+        {
+            float from = axis == 0 ? target.position.x : target.position.y;
             return new Tween(duration, p =>
             {
                 Vector3 position = target.position;
-                position.y = from + (endValue - from) * p;
+                float value = from + (endValue - from) * p;
+                position.x = axis == 0 ? value : position.x;
+                position.y = axis == 1 ? value : position.y;
                 target.position = position;
             });
         }

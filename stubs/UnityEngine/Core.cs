@@ -59,11 +59,6 @@ namespace UnityEngine
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     public struct Color
@@ -124,11 +119,6 @@ namespace UnityEngine
         public static float deltaTime
         {
             get { return Simulation.Step; }
-        }
-
-        public static float time
-        {
-            get { return (float)Simulation.time; }
         }
     }
 
