@@ -87,7 +87,7 @@ namespace DG.Tweening
         /// <summary>
         /// A killed tween never completes; a null tween is ignored.
         /// </summary>
-        public static void Kill(this Tween tween, bool complete = false)
+        public static void Kill(this Tween tween)
         {
             if (tween != null)
             {
@@ -111,7 +111,7 @@ namespace DG.Tweening
 
     public static class DOVirtual
     {
-        public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
+        public static Tween DelayedCall(float delay, TweenCallback callback)
         {
             return new Tween(delay, null).OnComplete(callback);
         }
@@ -125,12 +125,12 @@ namespace DG.Tweening
             return new Tween(duration, p => target.position = from + (endValue - from) * p);
         }
 
-        public static Tween DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tween DOMoveX(this Transform target, float endValue, float duration)
         {
             return MoveAxis(target, 0, endValue, duration);
         }
 
-        public static Tween DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tween DOMoveY(this Transform target, float endValue, float duration)
         {
             return MoveAxis(target, 1, endValue, duration);
         }
@@ -151,18 +151,18 @@ namespace DG.Tweening
             });
         }
 
-        public static Tween DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
+        public static Tween DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
         {
             Vector3 from = target.localPosition;
             return new Tween(duration, p => target.localPosition = from + (endValue - from) * p);
         }
 
-        public static Tween DOShakeScale(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
+        public static Tween DOShakeScale(this Transform target, float duration, float strength, int vibrato, float randomness, bool fadeOut = true)
         {
             return new Tween(duration, null);
         }
 
-        public static Tween DOSpiral(this Transform target, float duration, Vector3? axis = null, SpiralMode mode = SpiralMode.ExpandThenContract, float speed = 1f, float frequency = 10f, float depth = 0f, bool snapping = false)
+        public static Tween DOSpiral(this Transform target, float duration, Vector3 axis, SpiralMode mode, float speed, float frequency, float depth)
         {
             return new Tween(duration, null);
         }

@@ -25,12 +25,13 @@ public class JobTests
         Simulation.Run(10);
 
         Assert.Equal(100, DS.totalCash);
-        foreach (string prefix in new[] { "GameManagerScript.", "GameManagerScript.game" })
+        string[] mainTexts = { "idleEarning", "earning", "totalCash", "boostFactor" };
+        string[] gameTexts = { "gameIdleEarning", "gameEarning", "gameTotalCash", "gameBoostFactor" };
+        string[] shown = { "IDLE CASH\n1/Sec", "CASH\n10/Sec", "TOTAL CASH\n100", "1x" };
+        for (int i = 0; i < shown.Length; i++)
         {
-            Assert.Equal("IDLE CASH\n1/Sec", scene.Text(prefix + (prefix.EndsWith("game") ? "IdleEarning" : "idleEarning")));
-            Assert.Equal("CASH\n10/Sec", scene.Text(prefix + (prefix.EndsWith("game") ? "Earning" : "earning")));
-            Assert.Equal("TOTAL CASH\n100", scene.Text(prefix + (prefix.EndsWith("game") ? "TotalCash" : "totalCash")));
-            Assert.Equal("1x", scene.Text(prefix + (prefix.EndsWith("game") ? "BoostFactor" : "boostFactor")));
+            Assert.Equal(shown[i], scene.Text("GameManagerScript." + mainTexts[i]));
+            Assert.Equal(shown[i], scene.Text("GameManagerScript." + gameTexts[i]));
         }
     }
 
