@@ -231,7 +231,7 @@ namespace UnityEngine
     {
     }
 
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public AudioClip clip;
 
