@@ -263,7 +263,7 @@ public class DataService : MonoBehaviour
     {
 	    if (DS != null)
 	    {
-		    Destroy(DS);
+		    Destroy(gameObject);
 	    }
 	    else
 	    {

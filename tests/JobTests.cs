@@ -436,6 +436,15 @@ public class JobTests
         Assert.InRange(DS.flagRunningTimeSpan, TimeSpan.FromHours(4) - TimeSpan.FromSeconds(6), TimeSpan.FromHours(4) - TimeSpan.FromSeconds(3));
         Simulation.Run(1);
         Assert.Equal("2x", scene.Text("GameManagerScript.boostFactor"));
+
+        // A second DataService waking, as when the scene loads again, leaves the live one in place.
+        DataService live = DS;
+        new GameObject("DataService").AddComponent<DataService>();
+        Simulation.Frame();
+        Assert.True(DS == live && live != null);
+        Simulation.Broadcast("OnApplicationQuit");
+        Play.Start(folder);
+        Assert.True(DS.factoryLock[0, 0]);
     }
 
     [Fact]
