@@ -125,6 +125,11 @@ public class GameViewScript : MonoBehaviour
         // stops clicks from stacking up and buying for an earlier factory.
         tableGroupButton[0].onClick.RemoveAllListeners();
         tableGroupButton[1].onClick.RemoveAllListeners();
+
+        // The gift's timers stop with the screen, so a gift still showing goes too; the next
+        // UpdateView starts the gift cycle again.
+        adGiftTween.Kill();
+        adGiftObj.SetActive(false);
     }
     /// <summary>
     /// Slot listeners are added once for the life of the object. Each lambda passes its own slot's
@@ -399,9 +404,9 @@ public class GameViewScript : MonoBehaviour
                     tapCash.tapCashObj[j].transform.DOMove(totalCashTransform.position, 1f).OnComplete(AddTapCashToTotalCash);
                 }
                 tapCash.transform.SetParent(TapCashParentTransform);
-                // Destroyed after 1 second, the same length as the coin flight. This lets
-                // OnComplete fire before the object goes away.
-                Destroy(tapCash.gameObject, 1f);
+                // Destroyed a little after the 1-second coin flight. Destroying it at the same
+                // moment could kill a coin's tween before its OnComplete adds the cash.
+                Destroy(tapCash.gameObject, 1.1f);
             }
         }
     }
